@@ -7,16 +7,15 @@ log=$(mktemp)
 setsid ./serve.sh > "$log" 2>&1 &
 server=$!
 trap 'kill -- -$server 2>/dev/null; rm -f "$log"' EXIT
+status() { [ "$(curl -s -o /dev/null -w '%{http_code}' "$url/$1")" = 200 ]; }
 for i in $(seq 120); do
-  code=$(curl -s -o /dev/null -w '%{http_code}' "$url/Pattern.aspx")
-  [ "$code" = 200 ] && break
+  status Pattern.aspx && break
   sleep 1
 done
 pass=0 fail=0
 check() {
   if "${@:2}"; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL: $1"; fi
 }
-status() { [ "$(curl -s -o /dev/null -w '%{http_code}' "$url/$1")" = 200 ]; }
 
 # Pattern: the second request takes the cached DataSet back through the cast.
 check "Pattern.aspx answers 200 twice" eval 'status Pattern.aspx && status Pattern.aspx'
@@ -54,6 +53,6 @@ check "Callbacks.aspx generates the time" eval '[[ $first == "Generated: $time" 
 check "Callbacks.aspx then shows it cached" eval '[ "$(label Callbacks.aspx)" = "Cached: $time" ]'
 check "Callbacks2.aspx?s=! shows the same entry" eval '[ "$(label "Callbacks2.aspx?s=!")" = "Cached: $time" ]'
 kill -- -$server
-
+[ $fail = 0 ] || cat "$log"
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
