@@ -49,7 +49,7 @@ check "Delete two empties two alone" labels epsilon "(null)"
 label() { curl -s "$url/$1" | sed -n 's/.*id="Label1">\([^<]*\)<.*/\1/p'; }
 first=$(label Callbacks.aspx)
 time=${first#*: }
-check "Callbacks.aspx generates the time" eval '[[ $first == "Generated: $time" || $first == "Cached: $time" ]]'
+check "Callbacks.aspx generates the time" eval '[[ -n $time ]] && [[ $first == "Generated: $time" || $first == "Cached: $time" ]]'
 check "Callbacks.aspx then shows it cached" eval '[ "$(label Callbacks.aspx)" = "Cached: $time" ]'
 check "Callbacks2.aspx?s=! shows the same entry" eval '[ "$(label "Callbacks2.aspx?s=!")" = "Cached: $time" ]'
 kill -- -$server
