@@ -33,15 +33,17 @@ namespace CacheDemos {
     private void UpdateLabels() {
       DurationLabel.Text = duration.ToString()  + " seconds";
       // An entry that expired, was removed or was never set reads as null and shows as "(null)".
-      if (Cache["one"] != null) {
-        Item1Label.Text = Cache["one"].ToString();
+      object one = Cache["one"];
+      if (one != null) {
+        Item1Label.Text = one.ToString();
       }
       else {
         Item1Label.Text = "(null)";
       }
 
-      if (Cache["two"] != null) {
-        ItemLabel2.Text = Cache["two"].ToString();
+      object two = Cache["two"];
+      if (two != null) {
+        ItemLabel2.Text = two.ToString();
       }
       else {
         ItemLabel2.Text = "(null)";

@@ -15,9 +15,10 @@ namespace CacheDemos {
 
     private void Page_Load(object sender, System.EventArgs e) {
       String itemName = "callbackItem";
+      object cached = Cache[itemName];
       // Only a request that finds the key empty creates the entry. Later requests within the five
       // seconds show the cached text.
-      if (Cache[itemName] == null) {
+      if (cached == null) {
         CacheItemRemovedCallback removedCallback = 
           new CacheItemRemovedCallback(onRemove);
         
@@ -30,17 +31,21 @@ namespace CacheDemos {
                      removedCallback);
       }
       else {
-        Label1.Text = "Cached: " + Cache[itemName].ToString();
+        Label1.Text = "Cached: " + cached.ToString();
       }
     }
 
     /// <summary>
     /// This runs when the entry leaves the cache, outside any page request, so it is static and
     /// reaches the cache through HttpRuntime. It puts the same key back for five more seconds with
-    /// itself as the callback. Each expiry adds one "*", so "t" becomes "t*", then "t**".
+    /// itself as the callback. Each expiry adds one "*", so "t" becomes "t*", then "t**". An entry
+    /// that was removed or replaced (Removed) is not put back.
     /// </summary>
     private static void
     onRemove(String key, object val, CacheItemRemovedReason reason) {
+      if (reason == CacheItemRemovedReason.Removed) {
+        return;
+      }
       CacheItemRemovedCallback removedCallback = 
           new CacheItemRemovedCallback(onRemove);
 

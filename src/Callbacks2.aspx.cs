@@ -27,7 +27,8 @@ namespace CacheDemos {
         suffix = Request["s"];
       }
       String itemName = "callbackItem";
-      if (Cache[itemName] == null) {
+      object cached = Cache[itemName];
+      if (cached == null) {
         CacheItemRemovedCallback removedCallback = 
           new CacheItemRemovedCallback(onRemove);
         
@@ -40,17 +41,20 @@ namespace CacheDemos {
                      removedCallback);
       }
       else {
-        Label1.Text = "Cached: " + Cache[itemName].ToString();
+        Label1.Text = "Cached: " + cached.ToString();
       }
     }
 
     /// <summary>
     /// An instance callback keeps this page object alive. Every later expiry appends the suffix
     /// held by the instance that first inserted the entry, so with ?s=! the value grows "t", "t!",
-    /// "t!!".
+    /// "t!!". An entry that was removed or replaced (Removed) is not put back.
     /// </summary>
     private void
     onRemove(String key, object val, CacheItemRemovedReason reason) {
+      if (reason == CacheItemRemovedReason.Removed) {
+        return;
+      }
       CacheItemRemovedCallback removedCallback = 
           new CacheItemRemovedCallback(onRemove);
 
